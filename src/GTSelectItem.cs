@@ -1,0 +1,37 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GTSelectItem : AbstractGameTask
+{
+	private int ItemID;
+	public GTSelectItem(int id){
+		ItemID = id;
+	}
+	public static void Send(int id){
+		GameManager.OnRequestTask(new GTSelectItem(id));
+	}
+	public override void Execute (GameManager gm)
+	{
+		long num = gm.MoneyM.Money.Val;
+        SE.Play(SE.IDs.SE_01);
+		switch(ItemID){
+		case 0:
+		case 1:
+			// This checks against 10000 while GTItemBuy needs 100000, so passing here does not
+			// guarantee the purchase.
+			if(num < 10000){
+				gm.OLC.SetShopChat("王様、申し訳ございません\nお金が足りないようです。");
+			}else{
+		        gm.OLC.SetShopChat("さすが王様、お目が高い！\nこちらを購入されますか？");
+				gm.OLC.ShowShopCheckDialog(ItemID);
+			}
+			break;
+		case 2:
+		case 3:
+            // Items 2 and 3 go straight to confirmation without any money check.
+            gm.OLC.SetShopChat("さすが王様、お目が高い！\nこちらを購入されますか？");
+            gm.OLC.ShowShopCheckDialog(ItemID);
+	        break;
+		}
+	}
+}

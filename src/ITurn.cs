@@ -1,0 +1,6 @@
+/// <summary>
+/// Contract for parts that react to a new turn number.
+/// </summary>
+public interface ITurn {
+    void UpdateTurn(int turnnum);
+}
