@@ -136,7 +136,7 @@ public class ArmyManager : MonoBehaviour , ITurn
         bool isOldBattleBoss = IsBattleBoss;
 
         //今、魔王と戦っているかどうか
-        if (GameManager.Inctance().EnemyM.Enemy.CurrentEnemy.Type == EnemyState.Types.BOSS)
+        if (GameManager.Inctance().EnemyM.Enemy.CurrentEnemy.Type == EnemyUnitState.Types.Boss)
         {
             //ボス戦中
             IsBattleBoss = IsInvasion();

@@ -17,9 +17,7 @@ public class GTSelectItem : AbstractGameTask
 		switch(ItemID){
 		case 0:
 		case 1:
-			// This checks against 10000 while GTItemBuy needs 100000, so passing here does not
-			// guarantee the purchase.
-			if(num < 10000){
+			if(num < GTItemBuy.Value){
 				gm.OLC.SetShopChat("王様、申し訳ございません\nお金が足りないようです。");
 			}else{
 		        gm.OLC.SetShopChat("さすが王様、お目が高い！\nこちらを購入されますか？");

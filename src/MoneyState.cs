@@ -42,24 +42,24 @@ public class MoneyState
 
         switch (t.State.TutorialPhase)
         {
-            case GameState.TutorialPhases.Opening:
-            case GameState.TutorialPhases.LayerGimmick1:
-            case GameState.TutorialPhases.TouchClickButton1End:
-            case GameState.TutorialPhases.TouchClickButton2:
-            case GameState.TutorialPhases.LayerGimmick2:
-            case GameState.TutorialPhases.TutorialEnd:
-            case GameState.TutorialPhases.TouchClickButton3End:
+            case GameState.TutorialPhases.Init:
+            case GameState.TutorialPhases.MaxUp1:
+            case GameState.TutorialPhases.MaxUp2:
+            case GameState.TutorialPhases.MaxUp3:
+            case GameState.TutorialPhases.YusyaLevelUp:
+            case GameState.TutorialPhases.FighterUnLock:
+            case GameState.TutorialPhases.MaxUp4:
                 IsCanLevelUpIncreases = false;
                 break;
         }
 
         switch (t.State.TutorialPhase)
         {
-            case GameState.TutorialPhases.Opening:
-            case GameState.TutorialPhases.TouchClickButton1:
-            case GameState.TutorialPhases.LayerGimmick2:
-            case GameState.TutorialPhases.TouchClickButton2End:
-            case GameState.TutorialPhases.TutorialEnd:
+            case GameState.TutorialPhases.Init:
+            case GameState.TutorialPhases.IncreasesUp1:
+            case GameState.TutorialPhases.YusyaLevelUp:
+            case GameState.TutorialPhases.IncreasesUp2:
+            case GameState.TutorialPhases.FighterUnLock:
                 IsCanLevelUpMax = false;
                 break;
         }

@@ -102,7 +102,7 @@ public class TreasureBox : MonoBehaviour
 
         // Gold boxes send their task at once when they open; other types send it only after the
         // money text has been shown for 1.0 seconds.
-        if (State.Type == TreasureState.Types.Gold)
+        if (State.Type == TreasureState.Types.Money)
         {
             GameManager.OnRequestTask(new GTOpenTreasure(State));
         }
@@ -111,7 +111,7 @@ public class TreasureBox : MonoBehaviour
         MoneyObj.SetActive(true);
         yield return new WaitForSeconds(1.0f);
 
-        if (State.Type != TreasureState.Types.Gold)
+        if (State.Type != TreasureState.Types.Money)
         {
             GameManager.OnRequestTask(new GTOpenTreasure(State));
         }

@@ -1,0 +1,6 @@
+//広告の種類
+public enum AdType
+{
+    Interstitial,
+    Movie
+}

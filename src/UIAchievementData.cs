@@ -1,0 +1,7 @@
+//実績一覧の一行
+public class UIAchievementData
+{
+    public bool isOpen;
+    public string openTime;
+    public string title;
+}
