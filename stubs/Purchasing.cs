@@ -1,6 +1,6 @@
 // Stand-in for the billing service (UnityEngine.Purchasing): it initialises with the products of
-// its catalogue and their prices; every purchase fails as unpaid, unless a test's own call
-// switches the store to paid.
+// its catalogue and their prices; every purchase prints "store: ID unpaid" and fails as unpaid,
+// unless a test's own call switches the store to paid.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -58,6 +58,7 @@ namespace UnityEngine.Purchasing
         public void Purchase(string productId)
         {
             var product = products.First(p => p.id == productId);
+            System.Console.WriteLine("store: " + productId + (paid ? " paid" : " unpaid"));
             if (paid) listener.OnPurchaseComplete(product);
             else listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
         }
