@@ -7,6 +7,7 @@ public class FieldManager : MonoBehaviour
 {
     public const float TransitionTime = 1.0f;
     public const float BreakTime = 0.5f;
+    public const float CastleEventTime = 3.0f;
 
     public delegate void CastleDelegate(int id);
     public CastleDelegate castleDel;
@@ -61,7 +62,7 @@ public class FieldManager : MonoBehaviour
         Transform actor = id == 4 ? Castle.transform : CastleHero.transform;
         Vector3 start = actor.localPosition;
         actor.localPosition = start + (id == 5 ? new Vector3(300, 0, 0) : new Vector3(0, 50, 0));
-        yield return new WaitForSeconds(TransitionTime);
+        yield return new WaitForSeconds(CastleEventTime);
         actor.localPosition = start;
         CastleHero.SetActive(id != 5);
         isStandby = true;
