@@ -319,7 +319,7 @@ namespace UnityEngine
 
         static bool IsSerializableClass(Type t)
         {
-            return t.IsClass && t.IsSerializable && !t.IsAbstract && t != typeof(string) && !t.IsArray && !t.IsGenericType
+            return t.IsClass && Serializable(t) && !t.IsAbstract && t != typeof(string) && !t.IsArray && !t.IsGenericType
                 && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t)
                 && t.GetConstructor(Type.EmptyTypes) != null;
         }
@@ -327,8 +327,10 @@ namespace UnityEngine
         static bool IsSerializableElement(Type t)
         {
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
-                || (t.IsClass && t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t));
+                || (t.IsClass && Serializable(t) && !typeof(Delegate).IsAssignableFrom(t));
         }
+
+        static bool Serializable(Type t) { return Attribute.IsDefined(t, typeof(SerializableAttribute), false); }
 
         internal static void ApplyDefaults(object target, int depth = 0)
         {
