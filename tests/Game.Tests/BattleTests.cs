@@ -171,8 +171,7 @@ public class BattleRuleTests
             Assert.Equal(1, enemy.Phase);
             Assert.NotNull(GameObject.Find("Field/Battle/Coffin(Clone)"));
 
-            enemy.Phase = enemy.Units.Count - 1;
-            enemy.SetEnemyUnit(enemy.Phase);
+            s.ToDemonKing();
             s.Tap("Overlay/Buttons/Attack");
             s.Wait(3.5f);
             Assert.Equal(1, army.Army.DeadNum);
@@ -187,10 +186,7 @@ public class BattleRuleTests
         {
             s.ToBattle();
             var army = s.Gm.ArmyM;
-            var enemy = s.Gm.EnemyM.Enemy;
-            army.DeathRemaining = 100;
-            enemy.Phase = enemy.Units.Count - 1;
-            enemy.SetEnemyUnit(enemy.Phase);
+            var enemy = s.ToDemonKing();
             army.UnitStates[1].InvasionNum = 1;
             army.UnitStates[1].AttackPower = 10;
             s.Wait(1.5f);

@@ -33,11 +33,7 @@ public class EndingTests
             {
                 if (i != last) state.IsFirst(i);
             }
-            var enemy = s.Gm.EnemyM.Enemy;
-            enemy.Phase = enemy.Units.Count - 1;
-            enemy.SetEnemyUnit(enemy.Phase);
-            enemy.HP = 1;
-            s.Gm.ArmyM.DeathRemaining = 100;
+            s.ToDemonKing().HP = 1;
             s.Gm.ArmyM.UnitStates[0].InvasionNum = 1;
             s.Wait(7);
             s.Tap("Overlay/CompleteDialog/Dialog/Button");

@@ -69,6 +69,16 @@ public sealed class Session : IDisposable
         Wait(0.5f);
     }
 
+    // Moves the battle on to the demon king, with no random deaths from now on.
+    public EnemyState ToDemonKing()
+    {
+        var enemy = Gm.EnemyM.Enemy;
+        Gm.ArmyM.DeathRemaining = 100;
+        enemy.Phase = enemy.Units.Count - 1;
+        enemy.SetEnemyUnit(enemy.Phase);
+        return enemy;
+    }
+
     public void Dispose()
     {
         Console.SetOut(console);
