@@ -119,19 +119,18 @@ public class FieldManager : MonoBehaviour
 
     public void SetBarrierOrder(BarrierState.BarrierOrder order, BarrierState.BarrierType type)
     {
-        Barrier.Type = type;
-        Barrier.Order = order;
-        if (order == BarrierState.BarrierOrder.Break)
-        {
-            StartCoroutine(IEBreak(BarrierState.BarrierType.None));
-        }
+        SetBarrierOrder(order, type, BarrierState.BarrierType.None);
     }
 
     //壊れた結界の後に次の結界が出る
     public void SetBarrierOrder(BarrierState.BarrierOrder order, BarrierState.BarrierType brokenType, BarrierState.BarrierType nextType)
     {
-        SetBarrierOrder(order, brokenType);
-        StartCoroutine(IEBreak(nextType));
+        Barrier.Type = brokenType;
+        Barrier.Order = order;
+        if (order == BarrierState.BarrierOrder.Break)
+        {
+            StartCoroutine(IEBreak(nextType));
+        }
     }
 
     IEnumerator IEBreak(BarrierState.BarrierType nextType)

@@ -45,6 +45,8 @@ public class BattleTests
                 seconds++;
             }
             Assert.InRange(seconds, 30, 120);
+            Assert.True(s.Active("Field/Battle/Boss"));
+            Assert.False(s.Active("Field/Battle/Barrier"));
             int princess = s.Gm.State.Stages[0].PrincessIDs[0];
             Assert.True(s.Gm.State.IsClear(princess));
             Assert.Equal(CSVManager.Instance().PrincessData.data[princess][6].Replace("@", "\n"), s.Text("Overlay/CompleteDialog/Dialog/PrincessText"));
