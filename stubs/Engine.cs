@@ -128,10 +128,10 @@ namespace UnityEngine
         // Finds an active object by name, or by path when the name holds '/'.
         public static GameObject Find(string name)
         {
+            if (name.Contains('/')) return Player.Matches(name).FirstOrDefault(m => m.activeInHierarchy);
             foreach (var root in Player.roots.ToList())
             {
-                if (!root.activeInHierarchy) continue;
-                var found = name.Contains('/') ? Player.FindPath(root, name) : root.FindActive(name);
+                var found = root.FindActive(name);
                 if (found != null) return found;
             }
             return null;

@@ -177,11 +177,6 @@ namespace UnityEngine
             }
         }
 
-        internal static GameObject FindPath(GameObject root, string path)
-        {
-            return Matches(path).FirstOrDefault(m => m.activeInHierarchy && m.transform.root.gameObject == root);
-        }
-
         static bool Live(MonoBehaviour b)
         {
             return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
