@@ -12,7 +12,6 @@ public class StageState
     public long StartCost;
     public bool Islock;
     public List<int> PrincessIDs; //助ける順番
-    public List<int> Logos;
     public int ClearNum;
 
     //Stage.csvから島の名前と出撃コストを読む
@@ -24,14 +23,12 @@ public class StageState
         StartCost = long.Parse(data[2]);
         Islock = true;
         PrincessIDs = new List<int>();
-        Logos = new List<int>();
         ClearNum = 0;
     }
 
     public void AddPrincess(int uniqueid, int logo)
     {
         PrincessIDs.Add(uniqueid);
-        Logos.Add(logo);
     }
 
     //助ける順番をランダムにする
@@ -44,9 +41,6 @@ public class StageState
             int id = PrincessIDs[k];
             PrincessIDs[k] = PrincessIDs[n];
             PrincessIDs[n] = id;
-            int logo = Logos[k];
-            Logos[k] = Logos[n];
-            Logos[n] = logo;
         }
     }
 
