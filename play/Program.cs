@@ -6,6 +6,7 @@ using UnityEngine;
 
 Player.Register("Game", GameScene.Build);
 Player.Load("Game");
+Player.Frame();
 string line;
 while ((line = Console.ReadLine()) != null)
 {

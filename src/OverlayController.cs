@@ -160,7 +160,9 @@ public class OverlayController : MonoBehaviour
     public void ShowIslandDialog(UIIslandData[] data)
     {
         Dialog<IslandDialog>().Init(data, money);
-        Dialog<IslandDialog>().Show();
+        //リストに入れないので、メニューのダイアログを開いても閉じない
+        DialogBase.CloseDialogList();
+        Dialog<IslandDialog>().dialogObject.SetActive(true);
     }
 
     public void CloseIslandDialog()

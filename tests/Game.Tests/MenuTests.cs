@@ -128,4 +128,21 @@ public class MenuTests
             }
         }
     }
+
+    [Fact]
+    public void AMenuOpensOverTheIslandChoiceWhichStaysWhenItCloses()
+    {
+        using (var s = new Session())
+        {
+            s.ToIslandChoice();
+            s.Tap("Overlay/Menu/Help");
+            s.Wait(1);
+            s.Tap("Overlay/HelpDialog/Dialog/Button");
+            long money = s.Gm.MoneyM.Money.Val;
+            s.Tap("Overlay/IslandDialog/Dialog/Island0");
+            s.Wait(0.1f);
+            Assert.InRange(s.Gm.MoneyM.Money.Val, money - 100, money);
+            Assert.Equal(GameState.GamePhases.Departure, s.Gm.State.Phase);
+        }
+    }
 }
