@@ -27,6 +27,12 @@ public class BGM : AudioManager
 
 	public void Init()
 	{
+		//シーンを読み直した時の二つ目は破棄する
+		if (singleton != null)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		DontDestroyOnLoad(gameObject);
 		
 		AudioPath = "Sound/BGM";

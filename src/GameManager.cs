@@ -84,7 +84,7 @@ public class GameManager : MonoBehaviour, ITurn
 		// A remaining time under 1 means money is already full, so no reminder is scheduled.
 		if (time < 1) { return; }
 
-		var jObj = new AndroidJavaObject("com.unityplugin.LocalNotification");
+		using var jObj = new AndroidJavaObject("com.unityplugin.LocalNotification");
 		if (jObj != null)
 		{
 			// The same id is used to cancel, so it must match CancelNotification.
@@ -94,7 +94,7 @@ public class GameManager : MonoBehaviour, ITurn
 
 	public void CancelNotification()
 	{
-		var jObj = new AndroidJavaObject("com.unityplugin.LocalNotification");
+		using var jObj = new AndroidJavaObject("com.unityplugin.LocalNotification");
 		if (jObj != null)
 		{
 			jObj.Call("cancelNotification", 5338611);

@@ -211,7 +211,7 @@ public class MoneyManager : MonoBehaviour, ITurn
         {
             t++;
             pup--;
-            remaining -= Money.IncreasesValueOrg * (pup > 0 ? 2 : 1);
+            remaining -= Money.IncreasesValueOrg * (pup >= 0 ? 2 : 1);
         }
 
         return t;

@@ -56,7 +56,7 @@ public class RaverUnitState : UnitState
         CSVManager csvM = CSVManager.Instance();
 
         //最大レベル
-        int max = csvM.UnitDatas[ID].data.Count - 1;
+        int max = csvM.UnitDatas[IsSage ? 5 : 4].data.Count - 1;
 
         List<string> csvData;
 

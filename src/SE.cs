@@ -37,6 +37,12 @@ public class SE : AudioManager
 
 	public void Init()
 	{
+		//シーンを読み直した時の二つ目は破棄する
+		if (singleton != null)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		DontDestroyOnLoad(gameObject);
 		
 		AudioPath = "Sound/SE";

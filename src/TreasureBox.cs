@@ -75,7 +75,7 @@ public class TreasureBox : MonoBehaviour
         var time = 0.2f;
         while (time >= 0.0f)
         {
-            var size = 1.0f + addsize * (0.2f - (time / 0.2f));
+            var size = 1.0f + addsize * (0.2f - time);
             transform.localScale = new Vector3(size, size, size);
             time -= Time.deltaTime;
             yield return null;
@@ -83,7 +83,7 @@ public class TreasureBox : MonoBehaviour
         time = 0.2f;
         while (time >= 0.0f)
         {
-            var size = 1.0f + addsize * (0.2f - (time / 0.2f));
+            var size = 1.0f + addsize * (0.2f - time);
             transform.localScale = new Vector3(size, size, size);
             time -= Time.deltaTime;
             yield return null;
@@ -91,7 +91,7 @@ public class TreasureBox : MonoBehaviour
         time = 0.2f;
         while (time >= 0.0f)
         {
-            var size = 1.0f + addsize * (0.2f - (time / 0.2f));
+            var size = 1.0f + addsize * (0.2f - time);
             transform.localScale = new Vector3(size, size, size);
             time -= Time.deltaTime;
             yield return null;

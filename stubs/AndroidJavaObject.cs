@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         readonly string className;
 
@@ -15,5 +15,8 @@ namespace UnityEngine
         {
             Console.WriteLine("android: " + className + "." + methodName + "(" + string.Join(", ", args.Select(a => a is string ? "\"" + a + "\"" : a)) + ")");
         }
+
+        // No Java object stands behind the stand-in, so there is nothing to release.
+        public void Dispose() { }
     }
 }

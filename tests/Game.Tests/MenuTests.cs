@@ -105,6 +105,14 @@ public class MenuTests
             Assert.Contains("scene: Game", s.Output.Substring(s.Output.IndexOf("ad: popup")));
             Assert.Equal(0, s.Gm.State.ClearCount);
             Assert.Equal(CSVManager.Instance().ChatKingBriefingData.data[0][0].Replace("@", "\n"), s.Chat);
+
+            // The music and sound objects are kept over the reload, and the new scene's copies go.
+            foreach (var kept in new[] { "BGM", "SE" })
+            {
+                UnityEngine.Object.Destroy(GameObject.Find(kept));
+            }
+            s.Wait(0.1f);
+            Assert.False(s.Active("BGM") || s.Active("SE"));
         }
     }
 
