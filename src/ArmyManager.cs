@@ -52,11 +52,11 @@ public class ArmyManager : MonoBehaviour , ITurn
 
     #region ターン通知
     //ターン更新
-    public void UpdateTurn(int turnnmu = 1)
+    public void UpdateTurn(int turnnum = 1)
     {
         // Each step runs one full turn: a possible death, the unit timers, the tap icon and auto
         // creation, in that order; boss state and music update only once after every step.
-        for (int i = 0; i < turnnmu; i++)
+        for (int i = 0; i < turnnum; i++)
         {
             DeathRemaining--;
             //ランダムで死亡処理

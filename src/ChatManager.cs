@@ -23,13 +23,13 @@ public class ChatManager : MonoBehaviour {
     }
 
     #region ITurn
-    public void UpdateTurn(int turnnmu = 1)
+    public void UpdateTurn(int turnnum = 1)
     {
         if (IsAuto == true)
         {
             // Several turns at once can push the counter below 0, but only one chat is sent and
             // the counter resets to the full interval.
-            AutoChatRemaining-= turnnmu;
+            AutoChatRemaining-= turnnum;
             if (AutoChatRemaining <= 0)
             {
                 AutoChatRemaining = AutoChatInterval;

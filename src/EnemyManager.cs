@@ -45,10 +45,10 @@ public class EnemyManager : MonoBehaviour , ITurn
 	}
 
 	//ターン
-	public void UpdateTurn(int turnnmu = 1)
+	public void UpdateTurn(int turnnum = 1)
 	{
-		// turnnmu lets several turns be applied at once; each one can deal damage.
-		for (int i = 0; i < turnnmu; i++)
+		// turnnum lets several turns be applied at once; each one can deal damage.
+		for (int i = 0; i < turnnum; i++)
 		{
 			DamageRemaining--;
 			if (DamageRemaining <= 0)

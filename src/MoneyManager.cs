@@ -27,11 +27,11 @@ public class MoneyManager : MonoBehaviour, ITurn
         // Setting a new state resets the countdown.
         IncreasesRemaining = IncreasesInterval;
     }
-    public void UpdateTurn(int turnnmu = 1)
+    public void UpdateTurn(int turnnum = 1)
     {
         // Each turn counts down, and every interval adds income and refreshes costs; zero or
         // negative turns do nothing.
-        for (int i = 0; i < turnnmu; i++)
+        for (int i = 0; i < turnnum; i++)
         {
             IncreasesRemaining--;
             if (IncreasesRemaining <= 0)
