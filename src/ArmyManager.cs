@@ -136,7 +136,7 @@ public class ArmyManager : MonoBehaviour , ITurn
         bool isOldBattleBoss = IsBattleBoss;
 
         //今、魔王と戦っているかどうか
-        if (GameManager.Inctance().EnemyM.Enemy.CurrentEnemy.Type == EnemyUnitState.Types.Boss)
+        if (GameManager.Instance().EnemyM.Enemy.CurrentEnemy.Type == EnemyUnitState.Types.Boss)
         {
             //ボス戦中
             IsBattleBoss = IsInvasion();
@@ -184,12 +184,12 @@ public class ArmyManager : MonoBehaviour , ITurn
         //Nmax個
         if (UnitStates[0].CreateNum >= UnitStates[0].NumMax)
         {
-            GameManager.Inctance().FIM.SetFightBaloon(false);
+            GameManager.Instance().FIM.SetFightBaloon(false);
         }
         //戦える場合
         else
         {
-            GameManager.Inctance().FIM.SetFightBaloon(true);
+            GameManager.Instance().FIM.SetFightBaloon(true);
         }
     }
 

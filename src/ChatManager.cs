@@ -76,13 +76,13 @@ public class ChatManager : MonoBehaviour {
         CSVManager csvM = CSVManager.Instance();
 
         //0の時は何もしない
-        if (GameManager.Inctance().State.TutorialPhase == GameState.TutorialPhases.Init)
+        if (GameManager.Instance().State.TutorialPhase == GameState.TutorialPhases.Init)
         {
         }
         //チュートリアル中の場合
-        else if ((int)GameManager.Inctance().State.TutorialPhase <= 7)
+        else if ((int)GameManager.Instance().State.TutorialPhase <= 7)
         {
-            int tutorialPhase = (int)GameManager.Inctance().State.TutorialPhase;
+            int tutorialPhase = (int)GameManager.Instance().State.TutorialPhase;
             // Phase p reads row p*2+1, so the tutorial table needs at least two rows per phase up
             // to 7.
             text = csvM.ChatKingTutorialData.data[tutorialPhase*2+1][2];

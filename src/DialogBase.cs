@@ -51,7 +51,7 @@ public abstract class DialogBase : MonoBehaviour
         SE.Play(SE.IDs.SE_01);
 
         if(IsShowAdd)
-            GameManager.Inctance().ADM.Interstitial();
+            GameManager.Instance().ADM.Interstitial();
     }
 
     /// <summary>

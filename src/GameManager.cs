@@ -294,7 +294,7 @@ public class GameManager : MonoBehaviour, ITurn
 	}
 
 	//インスタンス取得
-	public static GameManager Inctance()
+	public static GameManager Instance()
 	{
 		return singleton;
 	}

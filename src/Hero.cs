@@ -29,7 +29,7 @@ public class Hero : MonoBehaviour
 
         if (WalkRemaining <= 0)
         {
-            if (GameManager.Inctance().EnemyM.Enemy.IsBarrier)
+            if (GameManager.Instance().EnemyM.Enemy.IsBarrier)
             {
                 delBarrier(Unit.ID);
             }

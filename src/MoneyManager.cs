@@ -48,7 +48,7 @@ public class MoneyManager : MonoBehaviour, ITurn
     }
     public void Increase()
     {
-        int pad = GameManager.Inctance().State.Clear.PrincessNum;
+        int pad = GameManager.Instance().State.Clear.PrincessNum;
         // Each rescued princess adds 100 per turn; power-up doubles the total, so base 500 with 3
         // princesses gives 1600.
         int p = pad * 100;
@@ -79,7 +79,7 @@ public class MoneyManager : MonoBehaviour, ITurn
             Money.LevelUpMaxCost += 1000;
             Money.Level++;
             SE.Play(SE.IDs.JIN_10);
-            GameManager gm = GameManager.Inctance();
+            GameManager gm = GameManager.Instance();
             // Tutorial phases 0, 2, 4 and 6 advance on a capacity upgrade.
             switch ((int)gm.State.TutorialPhase)
             {
@@ -104,7 +104,7 @@ public class MoneyManager : MonoBehaviour, ITurn
             Money.LevelUpIncreasesCost += 1000;
             Money.Level++;
             SE.Play(SE.IDs.JIN_10);
-            GameManager gm = GameManager.Inctance();
+            GameManager gm = GameManager.Instance();
             switch ((int)gm.State.TutorialPhase)
             {
                 case 1:
@@ -162,7 +162,7 @@ public class MoneyManager : MonoBehaviour, ITurn
     public int GetHomeCastleLevel()
     {
         CSVManager csvm = CSVManager.Instance();
-        GameManager gm = GameManager.Inctance();
+        GameManager gm = GameManager.Instance();
         // No current stage gives level 0; otherwise StageData columns 4 to 7 hold the rising
         // thresholds.
         if (gm.State.CurrentStageID < 0)

@@ -38,7 +38,7 @@ public class MoneyState
         IsCanLevelUpMax = (Val >= LevelUpMaxCost);
         IsCanLevelUpIncreases = (Val >= LevelUpIncreasesCost);
 
-        var t = GameManager.Inctance();
+        var t = GameManager.Instance();
 
         switch (t.State.TutorialPhase)
         {

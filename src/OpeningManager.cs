@@ -41,7 +41,7 @@ public class OpeningManager : MonoBehaviour
         var n = csv.ChatKingBriefingData.data.Count;
 
         //メッセージテキスト初期化
-        GameManager aGame = GameManager.Inctance();
+        GameManager aGame = GameManager.Instance();
         int layerNo = 0;
         if (aGame.State.ClearCount > 0)
         {

@@ -29,7 +29,7 @@ public class TreasureController : MonoBehaviour
 
     public void SetBox(int type)
     {
-        GameManager gm = GameManager.Inctance();
+        GameManager gm = GameManager.Instance();
         TreasureState state = new TreasureState();
         state.Type = (TreasureState.Types)type;
         state.ID = nextId++;

@@ -158,7 +158,7 @@ public class UnitState
         if (ID == 0)
         {
             //lvupチュートリアル中は使わない
-            switch ((int)GameManager.Inctance().State.TutorialPhase)
+            switch ((int)GameManager.Instance().State.TutorialPhase)
             {
                 case -1:
                 case 0:
@@ -178,7 +178,7 @@ public class UnitState
         else
         {
             //白黒にして使用不可にする
-            if ((int)GameManager.Inctance().State.TutorialPhase < 7)
+            if ((int)GameManager.Instance().State.TutorialPhase < 7)
             {
                 IsCanLevelUp = false;
             }
@@ -223,7 +223,7 @@ public class UnitState
             //特殊条件チュートリアル判定
             if (ID == 0)
             {
-                GameManager gm = GameManager.Inctance();
+                GameManager gm = GameManager.Instance();
                 switch ((int)gm.State.TutorialPhase)
                 {
                     case 3:
@@ -236,7 +236,7 @@ public class UnitState
             }
             else if(ID == 1)
             {
-                GameManager gm = GameManager.Inctance();
+                GameManager gm = GameManager.Instance();
                 switch ((int)gm.State.TutorialPhase)
                 {
                     //戦士レベルアップ
@@ -303,7 +303,7 @@ public class UnitState
         if (ID == 0)
         {
             //勇者の増やせる最大
-            int stageId = GameManager.Inctance().State.GetUnLockIslandLevel();
+            int stageId = GameManager.Instance().State.GetUnLockIslandLevel();
             NumMax = int.Parse(csvM.StageData.data[stageId][8]);
         }
     }

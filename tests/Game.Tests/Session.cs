@@ -36,7 +36,7 @@ public sealed class Session : IDisposable
         Start();
     }
 
-    public GameManager Gm { get { return GameManager.Inctance(); } }
+    public GameManager Gm { get { return GameManager.Instance(); } }
     public string Output { get { return output.ToString(); } }
 
     public void Wait(float seconds) { Player.Run(seconds); }
