@@ -80,7 +80,7 @@ public class ChatManager : MonoBehaviour {
         {
         }
         //チュートリアル中の場合
-        else if ((int)GameManager.Instance().State.TutorialPhase <= 7)
+        else if (GameManager.Instance().State.TutorialPhase <= GameState.TutorialPhases.FighterUnLock)
         {
             int tutorialPhase = (int)GameManager.Instance().State.TutorialPhase;
             // Phase p reads row p*2+1, so the tutorial table needs at least two rows per phase up

@@ -12,9 +12,9 @@ public class GTTutorialNext : AbstractGameTask
 	public override void Execute(GameManager gm)
 	{
 		int phaseid = 0;
-        // Phases below 7 advance by one; from 7 on, the text row uses phase plus one and the state
-        // is set to End.
-        if ((int)gm.State.TutorialPhase < 7)
+        // Phases before FighterUnLock advance by one; from FighterUnLock on, the text row uses
+        // phase plus one and the state is set to End.
+        if (gm.State.TutorialPhase < GameState.TutorialPhases.FighterUnLock)
         {
             gm.State.TutorialPhase = gm.State.TutorialPhase + 1;
             phaseid = (int)gm.State.TutorialPhase;

@@ -80,13 +80,13 @@ public class MoneyManager : MonoBehaviour, ITurn
             Money.Level++;
             SE.Play(SE.IDs.JIN_10);
             GameManager gm = GameManager.Instance();
-            // Tutorial phases 0, 2, 4 and 6 advance on a capacity upgrade.
-            switch ((int)gm.State.TutorialPhase)
+            // The MaxUp tutorial phases advance on a capacity upgrade.
+            switch (gm.State.TutorialPhase)
             {
-                case 0:
-                case 2:
-                case 4:
-                case 6:
+                case GameState.TutorialPhases.MaxUp1:
+                case GameState.TutorialPhases.MaxUp2:
+                case GameState.TutorialPhases.MaxUp3:
+                case GameState.TutorialPhases.MaxUp4:
                     GTTutorialNext.Send();
                     break;
             }
@@ -98,17 +98,17 @@ public class MoneyManager : MonoBehaviour, ITurn
     {
         if (Money.Val >= Money.LevelUpIncreasesCost && Money.IsCanLevelUpIncreases)
         {
-			// Income rises by 100 and the cost by 1000; tutorial phases 1 and 5 advance here.
+			// Income rises by 100 and the cost by 1000; the IncreasesUp tutorial phases advance here.
 			Money.IncreasesValueOrg += 100;
             Spending(Money.LevelUpIncreasesCost);
             Money.LevelUpIncreasesCost += 1000;
             Money.Level++;
             SE.Play(SE.IDs.JIN_10);
             GameManager gm = GameManager.Instance();
-            switch ((int)gm.State.TutorialPhase)
+            switch (gm.State.TutorialPhase)
             {
-                case 1:
-                case 5:
+                case GameState.TutorialPhases.IncreasesUp1:
+                case GameState.TutorialPhases.IncreasesUp2:
                     GTTutorialNext.Send();
                     break;
             }

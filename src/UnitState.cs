@@ -154,20 +154,20 @@ public class UnitState
         //お金が足りるか
         IsCanLevelUp = (LevelUpCost <= money);
         // The hero's level-up is blocked in the listed tutorial phases, while every other unit is
-        // blocked in every phase below 7.
+        // blocked in every phase before FighterUnLock.
         if (ID == 0)
         {
             //lvupチュートリアル中は使わない
-            switch ((int)GameManager.Instance().State.TutorialPhase)
+            switch (GameManager.Instance().State.TutorialPhase)
             {
-                case -1:
-                case 0:
-                case 1:
-                case 2:
-                case 4:
-                case 5:
-                case 6:
-                case 7:
+                case GameState.TutorialPhases.Init:
+                case GameState.TutorialPhases.MaxUp1:
+                case GameState.TutorialPhases.IncreasesUp1:
+                case GameState.TutorialPhases.MaxUp2:
+                case GameState.TutorialPhases.MaxUp3:
+                case GameState.TutorialPhases.IncreasesUp2:
+                case GameState.TutorialPhases.MaxUp4:
+                case GameState.TutorialPhases.FighterUnLock:
                     IsCanLevelUp = false;
                     break;
                 default:
@@ -178,7 +178,7 @@ public class UnitState
         else
         {
             //白黒にして使用不可にする
-            if ((int)GameManager.Instance().State.TutorialPhase < 7)
+            if (GameManager.Instance().State.TutorialPhase < GameState.TutorialPhases.FighterUnLock)
             {
                 IsCanLevelUp = false;
             }
@@ -224,9 +224,9 @@ public class UnitState
             if (ID == 0)
             {
                 GameManager gm = GameManager.Instance();
-                switch ((int)gm.State.TutorialPhase)
+                switch (gm.State.TutorialPhase)
                 {
-                    case 3:
+                    case GameState.TutorialPhases.YusyaLevelUp:
                         //レベルアップしたら、チュートリアルメッセージが進む
                         GTTutorialNext.Send();
                         break;
@@ -237,10 +237,10 @@ public class UnitState
             else if(ID == 1)
             {
                 GameManager gm = GameManager.Instance();
-                switch ((int)gm.State.TutorialPhase)
+                switch (gm.State.TutorialPhase)
                 {
                     //戦士レベルアップ
-                    case 7:
+                    case GameState.TutorialPhases.FighterUnLock:
                         //チュートリアルメッセージが次へ進む
                         GTTutorialNext.Send();
                         break;
