@@ -36,8 +36,8 @@ public static class DataController
         {
             var formatter = new BinaryFormatter();
             string listString = PlayerPrefs.GetString(prefKey);
-            string decrryptedStr = Encryption.DecryptString(listString);
-            var ms = new MemoryStream(System.Convert.FromBase64String(decrryptedStr));
+            string decryptedStr = Encryption.DecryptString(listString);
+            var ms = new MemoryStream(System.Convert.FromBase64String(decryptedStr));
             dat = (T)formatter.Deserialize(ms);
         }
         catch

@@ -42,25 +42,25 @@ public class EndingManager : MonoBehaviour
 		{
 			var val = data[i];
 			var phase = int.Parse(val[0]);
-			var ChatData = new UIChatData();
-			ChatData.graphicId = int.Parse(val[1]);
+			var chatData = new UIChatData();
+			chatData.graphicId = int.Parse(val[1]);
 			// "@" in the CSV text marks a line break in the chat window.
-			ChatData.text = val[2].Replace("@", "\n");
-			ChatData.isNextIcon = true;
+			chatData.text = val[2].Replace("@", "\n");
+			chatData.isNextIcon = true;
 			// Graphic ids of 1000 and up get sound 1, lower ids get sound 2.
-			if (ChatData.graphicId >= 1000)
+			if (chatData.graphicId >= 1000)
 			{
-				ChatData.seid = 1;
+				chatData.seid = 1;
 			}
 			else
 			{
-				ChatData.seid = 2;
+				chatData.seid = 2;
 			}
-			EndingMess[phase].Add(ChatData);
+			EndingMess[phase].Add(chatData);
 		}
 
 		// Shuffle before the first chat so portraits are already assigned when phase 0 starts.
-		ShufflePricess();
+		ShufflePrincess();
 		// Assumes phase 0 has at least one message; an empty phase throws here.
 		GameManager.OnRequestTask(new GTSetChat(EndingMess[0][0], OnTapChat));
 
@@ -159,14 +159,14 @@ public class EndingManager : MonoBehaviour
 	{
 		SE.Play(SE.IDs.SE_01);
 		// Reshuffle before showing phase 2 so its portraits differ from the previous choice.
-		ShufflePricess();
+		ShufflePrincess();
 		EndingPhase = 2;
 		MessagePhase = 0;
 		GameManager.OnRequestTask(new GTSetChat(EndingMess[EndingPhase][MessagePhase], OnTapChat));
 	}
 
 	//姫ランダム
-	public void ShufflePricess()
+	public void ShufflePrincess()
 	{
 		// Ids 1001..1048 inclusive are 48 portraits, matching the 48 slots of resultArray.
 		int min = 1001;
@@ -199,8 +199,8 @@ public class EndingManager : MonoBehaviour
 		{
 			for (int j = 0; j < EndingMess[i].Count; j++)
 			{
-				int graphd = EndingMess[i][j].graphicId;
-				if (graphd >= min && graphd <= max)
+				int graphid = EndingMess[i][j].graphicId;
+				if (graphid >= min && graphid <= max)
 				{
 					// Rewrites the ids in place, so later shuffles see the new ids, which remain
 					// inside 1001..1048.

@@ -19,7 +19,7 @@ public class GTReStartBattle : AbstractGameTask
 		gm.ArmyM.RestartBattle();
 		gm.ChatM.IsAuto = true;
 		gm.ChatM.AutoChatRemaining = 0;
-		gm.OPM.IsOpneng = false;
+		gm.OPM.IsOpening = false;
 		// Saving comes last, after the phase is set to War.
 		gm.State.SetGamePhases(GameState.GamePhases.War);
 		gm.OLC.SetButtonActive(true);

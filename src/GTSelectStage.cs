@@ -39,12 +39,12 @@ public class GTSelectStage : AbstractGameTask
             if (i < ss.Length - 1)
             {
                 // The old lock is kept so that a newly unlocked island changes the king's message.
-                bool westNextIsLockFlg = ss[i + 1].Islock;
+                bool oldNextIsLock = ss[i + 1].Islock;
                 // Each stage's unlock depends on the stage before it, so the order of iteration
                 // matters.
                 ss[i + 1].Islock = ss[i].IsNextLock();
                 uiis[i + 1].isLock = ss[i + 1].Islock;
-                if (westNextIsLockFlg != ss[i + 1].Islock)
+                if (oldNextIsLock != ss[i + 1].Islock)
                 {
                     chat.text = "勇者よ！\n" + ss[i + 1].Name + "に\n行けるようになったぞ！";
                 }

@@ -20,9 +20,9 @@ public class GTSetPrincess : AbstractGameTask
         CSVManager csvm = CSVManager.Instance();
         for (int i = 0; i < prs.Length; i++)
         {
-            bool isCliar = gm.State.IsClear(i);
+            bool isClear = gm.State.IsClear(i);
             System.Collections.Generic.List<string> data = csvm.PrincessData.data[i];
-            if (isCliar)
+            if (isClear)
             {
                 prs[i] = new UIPrincessData();
                 // Rescued princesses use graphic 1001 plus the index; princess 5 uses 1006.

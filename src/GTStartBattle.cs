@@ -25,7 +25,7 @@ public class GTStartBattle : AbstractGameTask
 				uicd.text = string.Empty;
 				GTSetChat.Send(uicd);
 			}
-			gm.OPM.IsOpneng = false;
+			gm.OPM.IsOpening = false;
 			gm.State.SetGamePhases(GameState.GamePhases.War);
 			gm.OLC.SetButtonActive(true);
 			GTSetHomeCastle.Send();

@@ -196,7 +196,7 @@ public class GameManager : MonoBehaviour, ITurn
 	public void ExecuteTasks()
 	{
 		// タスクを実行
-		Queue<AbstractGameTask> tasknefield = null;
+		Queue<AbstractGameTask> fieldTasks = null;
 		for (int i = 0; i < Tasks.Count; i++)
 		{
 			// Field tasks wait until the field is in standby, keeping their original order.
@@ -208,11 +208,11 @@ public class GameManager : MonoBehaviour, ITurn
 				}
 				else
 				{
-					if (tasknefield == null)
+					if (fieldTasks == null)
 					{
-						tasknefield = new Queue<AbstractGameTask>();
+						fieldTasks = new Queue<AbstractGameTask>();
 					}
-					tasknefield.Enqueue(Tasks[i]);
+					fieldTasks.Enqueue(Tasks[i]);
 				}
 			}
 			else
@@ -224,11 +224,11 @@ public class GameManager : MonoBehaviour, ITurn
 		// next frame.
 		Tasks.Clear();
 
-		if (tasknefield != null)
+		if (fieldTasks != null)
 		{
-			while (tasknefield.Count > 0)
+			while (fieldTasks.Count > 0)
 			{
-				Tasks.Add(tasknefield.Dequeue());
+				Tasks.Add(fieldTasks.Dequeue());
 			}
 		}
 

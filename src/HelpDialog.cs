@@ -9,7 +9,7 @@ public class HelpDialog : DialogBase
 {
     int currentPage;
     public int maxPage = 0;
-    bool playingAnimaton = false;
+    bool playingAnimation = false;
     /// <summary>
     /// SetIcons always touches five entries, so this array must hold at least five icons.
     /// </summary>
@@ -41,7 +41,7 @@ public class HelpDialog : DialogBase
     /// </summary>
     public void NextPage()
     {
-        if (currentPage < maxPage - 1 && !playingAnimaton)
+        if (currentPage < maxPage - 1 && !playingAnimation)
         {
             currentPage++;
             StartCoroutine(SetPageAnimation(currentPage));
@@ -50,7 +50,7 @@ public class HelpDialog : DialogBase
 
     public void PrevPage()
     {
-        if (currentPage > 0 && !playingAnimaton)
+        if (currentPage > 0 && !playingAnimation)
         {
             currentPage--;
             StartCoroutine(SetPageAnimation(currentPage));
@@ -59,7 +59,7 @@ public class HelpDialog : DialogBase
 
     private IEnumerator SetPageAnimation(int page)
     {
-        playingAnimaton = true;
+        playingAnimation = true;
         var currentTime = 0.0f;
         var maxTime = 1.0f;
         SetIcons();
@@ -75,7 +75,7 @@ public class HelpDialog : DialogBase
             yield return new WaitForEndOfFrame();
         }
 
-        playingAnimaton = false;
+        playingAnimation = false;
     }
 
     public void SetIcons()

@@ -48,10 +48,10 @@ public class MoneyManager : MonoBehaviour, ITurn
     }
     public void Increase()
     {
-        int pad = GameManager.Instance().State.Clear.PrincessNum;
+        int princessNum = GameManager.Instance().State.Clear.PrincessNum;
         // Each rescued princess adds 100 per turn; power-up doubles the total, so base 500 with 3
         // princesses gives 1600.
-        int p = pad * 100;
+        int p = princessNum * 100;
         if (Money.IsPowerUp)
         {
             Money.IncreasesValue = (Money.IncreasesValueOrg + p) * 2;

@@ -7,7 +7,7 @@ public class OpeningManager : MonoBehaviour
 {
     public int OpeningPhase;
     public UIChatData[] chatdatas;//メッセージの配列
-    public bool IsOpneng;
+    public bool IsOpening;
 
 
     // Use this for initialization
@@ -27,7 +27,7 @@ public class OpeningManager : MonoBehaviour
     public void Init()
     {
         OpeningPhase = -1;
-        IsOpneng = true;
+        IsOpening = true;
 
         //ブランク
         var chatdata = new UIChatData();
@@ -87,13 +87,13 @@ public class OpeningManager : MonoBehaviour
     /// <param name="id"></param>
     public void OnTapChat(int id)
     {
-        if (IsOpneng == true && OpeningPhase >= 0)
+        if (IsOpening == true && OpeningPhase >= 0)
         {
             if (OpeningPhase == chatdatas.Length - 1)
             {
                 OpeningPhase = chatdatas.Length + 1;
                 GTSelectStage.Send();
-                IsOpneng = false;
+                IsOpening = false;
             }
             else
             {

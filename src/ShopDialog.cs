@@ -23,7 +23,7 @@ public class ShopDialog : DialogBase
 
     void Update()
     {
-        CheackInternet();
+        CheckInternet();
     }
 
     /// <summary>
@@ -77,7 +77,7 @@ public class ShopDialog : DialogBase
     /// 開始時にできなくて途中でネットつないだり
     /// 初期化できていなかったらまたアクティブにしたり
     /// </summary>
-    public void CheackInternet()
+    public void CheckInternet()
     {
         if (dialogObject.activeSelf)
         {
