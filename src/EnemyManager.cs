@@ -94,10 +94,10 @@ public class EnemyManager : MonoBehaviour , ITurn
 		if (inum > 0)
 		{
 			GTFieldAnimation.Send(0, 1);
-			// Picks one of three hit sounds, seid 8, 9 or 10, since Random.Range's int upper bound
-			// is exclusive.
-			var seid = 8 + UnityEngine.Random.Range(0, 3);
-			SE.Play((SE.IDs)seid);
+			// Picks one of three hit sounds, SE_11, SE_12 or SE_13, since Random.Range's int upper
+			// bound is exclusive.
+			var seid = SE.IDs.SE_11 + UnityEngine.Random.Range(0, 3);
+			SE.Play(seid);
 		}
 		else
 		{

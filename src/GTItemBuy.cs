@@ -17,17 +17,17 @@ public class GTItemBuy : AbstractGameTask
 		SE.Play(SE.IDs.SE_17);
 		switch(ItemID){
 		case 0:
-			// Items 0 and 1 cost 100000 each; when money is short, the purchase silently does
+			// Items 0 and 1 cost Value each; when money is short, the purchase silently does
 			// nothing.
-			if(mm.Money.Val >= 100000){
-				mm.Spending(100000);
+			if(mm.Money.Val >= Value){
+				mm.Spending(Value);
 				gm.OLC.SetShopChat("王様、お買い上げ\nありがとうございました！");
 				GTItemUsePowerUp.Send();
 			}
 			break;
 		case 1:
-			if(mm.Money.Val >= 100000){
-				mm.Spending(100000);
+			if(mm.Money.Val >= Value){
+				mm.Spending(Value);
 				gm.OLC.SetShopChat("王様、お買い上げ\nありがとうございました！");
 				GTItemUseMoneyUp.Send();
 			}

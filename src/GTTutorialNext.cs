@@ -27,8 +27,8 @@ public class GTTutorialNext : AbstractGameTask
         CSVManager csvm = CSVManager.Instance();
         // Each phase uses row phase times two in column 2, so phase 3 reads row 6.
         string data = csvm.ChatKingTutorialData.data[phaseid*2][2];
-        // Seven automatic chat steps follow the tutorial message.
-        gm.ChatM.AutoChatRemaining = 7;
+        // A full auto chat interval follows the tutorial message.
+        gm.ChatM.AutoChatRemaining = ChatManager.AutoChatInterval;
         UIChatData uid = new UIChatData();
         uid.graphicId = 0;
         uid.isNextIcon = false;

@@ -730,7 +730,7 @@ public class GTFindBoss : AbstractGameTask
 
 	public override void Execute(GameManager gm)
 	{
-		gm.ChatM.AutoChatRemaining = 7;
+		gm.ChatM.AutoChatRemaining = ChatManager.AutoChatInterval;
 
 		UIChatData chat = new UIChatData();
 		chat.graphicId = 6;

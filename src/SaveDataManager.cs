@@ -87,8 +87,8 @@ public class SaveDataManager : MonoBehaviour
 	/// </summary>
 	public long GetElapsedTime()
 	{
-		var savedseconds = savedata.SavedTime / (long)1e7;
-		var nowseconds = UnbiasedTime.Instance.Now().Ticks / (long)1e7;
+		var savedseconds = savedata.SavedTime / System.TimeSpan.TicksPerSecond;
+		var nowseconds = UnbiasedTime.Instance.Now().Ticks / System.TimeSpan.TicksPerSecond;
 		var elapsedseconds = (nowseconds - savedseconds);
 
 		if (elapsedseconds < 0) elapsedseconds = 0;
