@@ -36,7 +36,7 @@ public class CameraManager : MonoBehaviour
 
     public void InitBaseRect()
     {
-        float newRatio = (float)Screen.width / (float)Screen.height;
+        float newRatio = (float)Screen.width / Screen.height;
         // Narrower than 9:16 keeps full width; e.g. 1080x2400 gives h = 1080*1.7777778/2400 = 0.8,
         // y = 0.1.
         if (BaseRatio > newRatio)

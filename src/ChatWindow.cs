@@ -64,12 +64,12 @@ public class ChatWindow : MonoBehaviour
     {
         nextText = text;
         playAnimation = true;
-        num = 0;
+        shownLength = 0;
         currentTime = 0.0f;
         seid = se;
     }
 
-    int num = 0;
+    int shownLength = 0;
     float currentTime = 0.0f;
 
     /// <summary>
@@ -78,7 +78,7 @@ public class ChatWindow : MonoBehaviour
     /// </summary>
     private void ChatAnimation()
     {
-        if (num >= nextText.Length || !playAnimation)
+        if (shownLength >= nextText.Length || !playAnimation)
         {
             playAnimation = false;
             textBox.text = nextText;
@@ -90,10 +90,10 @@ public class ChatWindow : MonoBehaviour
             if (currentTime >= nextTime)
             {
                 currentTime = 0.0f;
-                num++;
-                // num is at most nextText.Length here, so Substring stays in range; e.g. "abc"
-                // shows "a", "ab", "abc" at 0.1 second steps.
-                textBox.text = nextText.Substring(0, num);
+                shownLength++;
+                // shownLength is at most nextText.Length here, so Substring stays in range; e.g.
+                // "abc" shows "a", "ab", "abc" at 0.1 second steps.
+                textBox.text = nextText.Substring(0, shownLength);
 
                 // seid 1 and 2 pick a typing sound; any other value plays nothing.
                 switch (seid)
@@ -108,7 +108,7 @@ public class ChatWindow : MonoBehaviour
             }
         }
 
-        if (num >= nextText.Length || !playAnimation)
+        if (shownLength >= nextText.Length || !playAnimation)
         {
             playAnimation = false;
             textBox.text = nextText;

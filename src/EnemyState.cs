@@ -91,9 +91,9 @@ public class EnemyState
 		// Stage row layout: [1] physical count, [2] its HP, [3] magic count, [4] its HP, [5]
 		// stairs count, [6] its HP, [7] boss HP.
 		var data = csv.EnemyData.data[Stage];
-		var num = int.Parse(data[1]);
+		var physicalNum = int.Parse(data[1]);
 
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < physicalNum; i++)
 		{
 			var unit = new EnemyUnitState();
 			unit.Type = EnemyUnitState.Types.PhysicalBarrier;
@@ -105,10 +105,10 @@ public class EnemyState
 
 		}
 
-		var num2 = int.Parse(data[3]);
+		var magicNum = int.Parse(data[3]);
 
 
-		for (int i = 0; i < num2; i++)
+		for (int i = 0; i < magicNum; i++)
 		{
 			var unit = new EnemyUnitState();
 			unit.Type = EnemyUnitState.Types.MagicBarrier;
@@ -137,8 +137,8 @@ public class EnemyState
 	{
 		var csv = CSVManager.Instance();
 		var data = csv.EnemyData.data[Stage];
-		var num3 = int.Parse(data[5]);
-		for (int i = 0; i < num3; i++)
+		var stairsNum = int.Parse(data[5]);
+		for (int i = 0; i < stairsNum; i++)
 		{
 			var unit = new EnemyUnitState();
 			unit.Type = EnemyUnitState.Types.Stairs;

@@ -12,12 +12,11 @@ public class GTSelectItem : AbstractGameTask
 	}
 	public override void Execute (GameManager gm)
 	{
-		long num = gm.MoneyM.Money.Val;
         SE.Play(SE.IDs.SE_01);
 		switch(ItemID){
 		case 0:
 		case 1:
-			if(num < GTItemBuy.Value){
+			if(gm.MoneyM.Money.Val < GTItemBuy.Value){
 				gm.OLC.SetShopChat("王様、申し訳ございません\nお金が足りないようです。");
 			}else{
 		        gm.OLC.SetShopChat("さすが王様、お目が高い！\nこちらを購入されますか？");

@@ -22,7 +22,6 @@ public class GTSelectStage : AbstractGameTask
         chat.mapId = 0;
         chat.text = "勇者よ！\n助けに行く島を選ぶのじゃ！";
 		chat.seid = 2;
-        long num = gm.MoneyM.Money.Val;
         StageState[] ss = gm.State.Stages;
         // Always 8 island slots; if there are fewer than 8 stages, the extra slots keep their
         // defaults.

@@ -43,13 +43,12 @@ public class GTSetResult : AbstractGameTask
         };
         // The death count is reset after being read, so coffins are sold once; each coffin is
         // worth 100 gold, so three give 300.
-        int num = gm.ArmyM.Army.DeadNum;
+        int deadNum = gm.ArmyM.Army.DeadNum;
         gm.ArmyM.Army.DeadNum = 0;
-        int money = gm.MoneyM.SellCoffin(num);
-        uicd.coffinText = "x" + num + "  " + (money > 0 ? money + "Ｇ手に入れた" : string.Empty);
+        int money = gm.MoneyM.SellCoffin(deadNum);
+        uicd.coffinText = "x" + deadNum + "  " + (money > 0 ? money + "Ｇ手に入れた" : string.Empty);
 
-        string text = cdata[0].Replace("@", "\n");
-        uicd.bossText = text;
+        uicd.bossText = cdata[0].Replace("@", "\n");
         gm.OLC.ShowCompleteDialog(uicd);
         gm.OLC.SetButtonActive(false);
         // The stage id is cleared after the dialog is built; GetHomeCastleLevel returns 0 while it

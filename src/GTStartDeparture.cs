@@ -17,14 +17,13 @@ public class GTStartDeparture : AbstractGameTask
         // Ignored while already in Departure, so double taps do not charge twice.
         if (gm.State.Phase != GameState.GamePhases.Departure)
         {
-            long num = gm.MoneyM.Money.Val;
             StageState ss = gm.State.Stages[StageID];
             // Locked or unaffordable stages return before any state changes.
             if (ss.Islock)
             {
                 return;
             }
-            if (num < ss.StartCost)
+            if (gm.MoneyM.Money.Val < ss.StartCost)
             {
                 return;
             }

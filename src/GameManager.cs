@@ -841,8 +841,7 @@ public class GTOpenTreasure : AbstractGameTask
 					break;
 				default:
 					gm.ChatM.SetChat("勇者は" + State.Value + "G手に入れた");
-					var mon = gm.MoneyM;
-					mon.Income(State.Value);
+					gm.MoneyM.Income(State.Value);
 					break;
 
 			}

@@ -10,27 +10,25 @@ public class HeroSpawn : MonoBehaviour
     public delegate void HeroSpawnDelegateBarrier(int id);
     public HeroSpawnDelegateBarrier delBarrier;
     private Queue<int> xPosQueue;
-    int[] array = { 0, 1, 2, 3, 4 };
+    int[] lanes = { 0, 1, 2, 3, 4 };
     // Start is called before the first frame update
     void Start()
     {
-        // Aliases the field rather than copying it, so this Fisher-Yates shuffle reorders
-        // this.array in place before queueing.
-        var array = this.array;
+        // This Fisher-Yates shuffle reorders lanes in place before queueing.
         var rng = new System.Random();
-        int n = array.Length;
+        int n = lanes.Length;
         while (n > 1)
         {
             n--;
             int k = rng.Next(n + 1);
-            int value = array[k];
-            array[k] = array[n];
-            array[n] = value;
+            int value = lanes[k];
+            lanes[k] = lanes[n];
+            lanes[n] = value;
         }
 
         xPosQueue = new Queue<int>();
-        for (int i = 0; i < 5; i++) {
-            xPosQueue.Enqueue(this.array[i]);
+        for (int i = 0; i < lanes.Length; i++) {
+            xPosQueue.Enqueue(lanes[i]);
         }
     }
 
@@ -74,27 +72,26 @@ public class HeroSpawn : MonoBehaviour
         // Refill only once all five lanes are used, so no lane repeats within a cycle of five
         // spawns.
         if (xPosQueue.Count <= 0) {
-            var array = this.array;
             var rng = new System.Random();
-            int n = array.Length;
+            int n = lanes.Length;
             while (n > 1) {
                 n--;
                 int k = rng.Next(n + 1);
-                int value = array[k];
-                array[k] = array[n];
-                array[n] = value;
+                int value = lanes[k];
+                lanes[k] = lanes[n];
+                lanes[n] = value;
             }
 
-            for (int i = 0; i < 5; i++) {
-                xPosQueue.Enqueue(this.array[i]);
+            for (int i = 0; i < lanes.Length; i++) {
+                xPosQueue.Enqueue(lanes[i]);
             }
         }
 
-        int num = xPosQueue.Dequeue();
+        int lane = xPosQueue.Dequeue();
         float offset = 14f;
 
         // Lane index 0..4 maps to world x -28, -14, 0, 14, 28.
-        return (num - 2) * offset;
+        return (lane - 2) * offset;
     }
 
     public void HeroStop()    // for game pause

@@ -15,7 +15,7 @@ public class HimeDialog : DialogBase
         transform.FindChild("Dialog/Scroll View/Viewport/Content").GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 0, 0);
 
         transform.FindChild("Dialog/Message").GetComponent<Text>().text = "気になる姫を\nタップするのじゃ";
-        (transform.FindChild("Dialog/Character").GetComponent<Image>()).color = new Color(1,1,1,1);
+        transform.FindChild("Dialog/Character").GetComponent<Image>().color = new Color(1,1,1,1);
         transform.FindChild("Dialog/Character").GetComponent<UICharacter>().SetCharacter(0);
 
         for (int i = 0; i < uiData.Length; i++)
@@ -38,7 +38,7 @@ public class HimeDialog : DialogBase
                 // portrait unchanged.
                 if (uiData[j].graphicId != 2001)
                 {
-                    (transform.FindChild("Dialog/Character").GetComponent<Image>()).color = new Color(1, 1, 1, 1);
+                    transform.FindChild("Dialog/Character").GetComponent<Image>().color = new Color(1, 1, 1, 1);
                     transform.FindChild("Dialog/Message").GetComponent<Text>().text = uiData[j].detailText;
                     transform.FindChild("Dialog/Character").GetComponent<UICharacter>().SetCharacter(uiData[j].graphicId);
                 }

@@ -64,9 +64,9 @@ public class MoneyManager : MonoBehaviour, ITurn
     }
     public int SellCoffin(int num){
         // Each coffin is worth 100 gold, and the income is still capped at ValMax.
-        int a = num * 100;
-        Income(a);
-        return a;
+        int money = num * 100;
+        Income(money);
+        return money;
     }
     public bool MaxUp()
     {

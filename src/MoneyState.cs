@@ -38,9 +38,9 @@ public class MoneyState
         IsCanLevelUpMax = (Val >= LevelUpMaxCost);
         IsCanLevelUpIncreases = (Val >= LevelUpIncreasesCost);
 
-        var t = GameManager.Instance();
+        var gm = GameManager.Instance();
 
-        switch (t.State.TutorialPhase)
+        switch (gm.State.TutorialPhase)
         {
             case GameState.TutorialPhases.Init:
             case GameState.TutorialPhases.MaxUp1:
@@ -53,7 +53,7 @@ public class MoneyState
                 break;
         }
 
-        switch (t.State.TutorialPhase)
+        switch (gm.State.TutorialPhase)
         {
             case GameState.TutorialPhases.Init:
             case GameState.TutorialPhases.IncreasesUp1:
@@ -70,8 +70,8 @@ public class MoneyState
     {
         var p = (int)PowerUpRemaining;
         if (p > 99 * 60) p = 99 * 60;
-        int min = (int)(p / 60);
-        int sec = (int)(p % 60);
+        int min = p / 60;
+        int sec = p % 60;
         PowerUpRemainingText = string.Format("{0:00}", min) + ":" + string.Format("{0:00}", sec);
     }
 

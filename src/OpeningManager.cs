@@ -41,9 +41,9 @@ public class OpeningManager : MonoBehaviour
         var n = csv.ChatKingBriefingData.data.Count;
 
         //メッセージテキスト初期化
-        GameManager aGame = GameManager.Instance();
+        GameManager gm = GameManager.Instance();
         int layerNo = 0;
-        if (aGame.State.ClearCount > 0)
+        if (gm.State.ClearCount > 0)
         {
             layerNo = Random.Range(0, n);
         }

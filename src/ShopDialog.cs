@@ -43,7 +43,7 @@ public class ShopDialog : DialogBase
                 else
                 {
                     ShopObjs[i].SetActive(true);
-                    var price = PriceTexts[i] as Text;
+                    var price = PriceTexts[i];
                     // Purchase item i uses IAP product index i - 2.
                     var value = IAPManager.GetPrice(i - 2);
                     price.text = value.ToString() + "円";
