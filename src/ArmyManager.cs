@@ -184,12 +184,12 @@ public class ArmyManager : MonoBehaviour , ITurn
         //Nmax個
         if (UnitStates[0].CreateNum >= UnitStates[0].NumMax)
         {
-            GameManager.Instance().FIM.SetFightBaloon(false);
+            GameManager.Instance().FIM.SetFightBalloon(false);
         }
         //戦える場合
         else
         {
-            GameManager.Instance().FIM.SetFightBaloon(true);
+            GameManager.Instance().FIM.SetFightBalloon(true);
         }
     }
 

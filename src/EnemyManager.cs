@@ -110,7 +110,7 @@ public class EnemyManager : MonoBehaviour , ITurn
 		}
 		else
 		{
-			GTSetBaloon.Send(-1);
+			GTSetBalloon.Send(-1);
 		}
 
 		Enemy.DecreaseHP(damage);
@@ -122,7 +122,7 @@ public class EnemyManager : MonoBehaviour , ITurn
 			{
 				return;
 			}
-			GTSetBaloon.Send(-1);
+			GTSetBalloon.Send(-1);
 			EnemyClear();
 		}
 
@@ -153,7 +153,7 @@ public class EnemyManager : MonoBehaviour , ITurn
 		{
 			order = GetFieldMessID(unitblist[UnityEngine.Random.Range(0, unitblist.Count)]);
 		}
-		GTSetBaloon.Send(order);
+		GTSetBalloon.Send(order);
 	}
 
 

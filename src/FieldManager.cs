@@ -147,13 +147,13 @@ public class FieldManager : MonoBehaviour
     }
 
     //魔王の吹き出し (-1で消す)
-    public void SetBallon(int id)
+    public void SetBalloon(int id)
     {
         BalloonID = id;
         Balloon.SetActive(id >= 0);
     }
 
-    public void SetFightBaloon(bool active)
+    public void SetFightBalloon(bool active)
     {
         FightBalloon.SetActive(active);
     }

@@ -881,22 +881,22 @@ public class GTPlayMovieSuccess : AbstractGameTask
 
 
 //UI
-public class GTSetBaloon : AbstractGameTask
+public class GTSetBalloon : AbstractGameTask
 {
-	public int BaloonID;
+	public int BalloonID;
 
-	public GTSetBaloon(int id)
+	public GTSetBalloon(int id)
 	{
-		BaloonID = id;
+		BalloonID = id;
 	}
 	public static void Send(int id)
 	{
-		GameManager.OnRequestTask(new GTSetBaloon(id));
+		GameManager.OnRequestTask(new GTSetBalloon(id));
 	}
 
 	public override void Execute(GameManager gm)
 	{
-		gm.FIM.SetBallon(BaloonID);
+		gm.FIM.SetBalloon(BalloonID);
 	}
 }
 
