@@ -48,9 +48,9 @@ public class OpeningManager : MonoBehaviour
             layerNo = Random.Range(0, n);
         }
 
-        var tar1 = csv.ChatKingBriefingData.data[layerNo][0].Replace("@", "\n");
-        var tar2 = csv.ChatKingBriefingData.data[layerNo][1].Replace("@", "\n");
-        string[] stringlist = { tar1, tar2 };
+        var line1 = csv.ChatKingBriefingData.data[layerNo][0].Replace("@", "\n");
+        var line2 = csv.ChatKingBriefingData.data[layerNo][1].Replace("@", "\n");
+        string[] stringlist = { line1, line2 };
         int[] icons = { 0, 0 };
         chatdatas = new UIChatData[stringlist.Length];
 
