@@ -48,7 +48,7 @@ public class TreasureBox : MonoBehaviour
 
         Life = LifeMax;
 
-        BtnUI = Instantiate(BtnUIPrefab) as GameObject;
+        BtnUI = Instantiate(BtnUIPrefab);
         BtnUI.GetComponent<TrackingUI>().Target = gameObject;
         BtnUI.GetComponent<Button>().onClick.AddListener(OnTap);
 

@@ -9,7 +9,7 @@ public class TreasureBoxManager : MonoBehaviour
 
     public void setTreasureBox(TreasureState state)
     {
-        GameObject treaBox = Instantiate(TreasureBoxPrefab) as GameObject;
+        GameObject treaBox = Instantiate(TreasureBoxPrefab);
         treaBox.transform.SetParent(transform, false);
         treaBox.GetComponent<TreasureBox>().Init(state);
     }
