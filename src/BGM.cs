@@ -55,11 +55,8 @@ public class BGM : AudioManager
 			}
 		}
 
-		if (singleton == null)
-		{
-			singleton = this;
-			singleton.CurrentBGM = IDs.None;
-		}
+		singleton = this;
+		singleton.CurrentBGM = IDs.None;
 	}
 
 

@@ -64,10 +64,7 @@ public class SE : AudioManager
 			}
 		}
 
-		if (singleton == null)
-		{
-			singleton = this;
-		}
+		singleton = this;
 	}
 
 
